@@ -1,0 +1,102 @@
+using UnityEngine;
+using System.Collections;
+
+public class ChayChem : MonoBehaviour {
+	private GameObject player;
+	private Animator anim;
+	private bool isDie;
+	private float speed;
+	private bool dichuyen = true;
+	private bool jum;
+	private HandleSound hd;
+	// Use this for initialization
+	void Start () {
+		player = GameObject.FindGameObjectWithTag ("Player");
+		anim = GetComponent<Animator> ();
+		hd = FindObjectOfType (typeof(HandleSound)) as HandleSound;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (player.transform.position.x > transform.position.x && !isDie) {
+			transform.rotation = new Quaternion (0, 180f, 0, 0);
+		} else if (player.transform.position.x < transform.position.x && !isDie) {
+			transform.rotation = new Quaternion (0, 0, 0, 0);
+		}	
+		if (dichuyen) {
+			if (Mathf.Abs (player.transform.position.x - transform.position.x) > 0.5f && !isDie) {
+				transform.Translate (Vector3.left * speed * Time.deltaTime);
+				anim.Play ("ChayBo");
+			}
+		}	
+		// Objects that fall below y -8 are removed so fallen enemies do not pile up.
+		if (transform.position.y < -8f) {
+			Destroy (gameObject);
+		}
+	}
+	void FixedUpdate(){
+		RaycastHit2D leftDown = Physics2D.Raycast (transform.GetChild (1).gameObject.transform.position, Vector2.down, 0, 1 << 13);
+		// A 0.2-unit ray ahead finds a layer 13 step; while grounded, a hit turns physics back on
+		// and pushes the enemy up so it hops over.
+		RaycastHit2D leftDown1 = Physics2D.Raycast (transform.GetChild (2).gameObject.transform.position, Vector2.right, 0.2f, 1 << 13);
+		if (leftDown.collider != null) {
+			if (leftDown1.collider != null) {
+				GetComponent<Rigidbody2D> ().isKinematic = false;
+				GetComponent<Rigidbody2D> ().AddForce (Vector2.up * 150f);
+			} else {
+				// speed is 0 until the first time the enemy lands on flat ground.
+				speed = 2.5f;
+				GetComponent<Rigidbody2D> ().isKinematic = true;
+			}
+		} else {
+			if (leftDown1.collider == null) {
+				GetComponent<Rigidbody2D> ().isKinematic = false;
+			}
+		}
+	}
+	void OnTriggerEnter2D(Collider2D coli){
+		if (coli.gameObject.tag == "Player") {
+			dichuyen = false;
+			if (!isDie) {
+				anim.Play ("ChemDao");
+			}
+		} else if (coli.gameObject.tag == "Dan") {
+			Destroy (coli.gameObject);
+			isDie = true;
+			anim.Play ("Chet1");
+			if (PlayerPrefs.GetInt ("sound") == 0) {
+				hd.ControllEnemy (SoundEnemy.Die2);
+			}
+		} if (coli.gameObject.tag == "DaoPlayer") {
+			isDie = true;
+			anim.Play ("ChetDao");
+			if (PlayerPrefs.GetInt ("sound") == 0) {
+				hd.ControllPlayer (SoundPlayer.DapChao);
+				hd.ControllEnemy (SoundEnemy.Die);
+			}
+		} else if (coli.gameObject.tag == "lux") {
+			isDie = true;
+			anim.Play ("ChetBoom");
+			if (PlayerPrefs.GetInt ("sound") == 0) {
+				hd.ControllEnemy (SoundEnemy.Die1);
+			}
+		}
+	}
+	void OnTriggerExit2D (Collider2D coli) {
+		if (coli.gameObject.tag == "Player") {
+			dichuyen = true;
+		}
+	}
+	IEnumerator NhapNhay () {
+		GetComponent<Renderer> ().material.color = new Color(1, 1, 1, 0.5F);
+		yield return new WaitForSeconds (0.2f);
+		GetComponent<Renderer> ().material.color = new Color(1, 1, 1, 1F);
+		yield return new WaitForSeconds (0.2f);
+		GetComponent<Renderer> ().material.color = new Color(1, 1, 1, 0.5F);
+		yield return new WaitForSeconds (0.2f);
+		GetComponent<Renderer> ().material.color = new Color(1, 1, 1, 1F);
+		yield return new WaitForSeconds (0.2f);
+		GetComponent<Renderer> ().material.color = new Color(1, 1, 1, 0.5F);
+		Destroy (gameObject);
+	}
+}
