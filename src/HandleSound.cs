@@ -123,36 +123,3 @@ public class HandleSound : MonoBehaviour
         }
     }
 }
-
-/// <summary>
-/// Sound effects requested through ControllPlayer.
-/// </summary>
-public enum SoundPlayer
-{
-    Die,
-    NemBom,
-    Fire,
-    DapChao,
-    SocRo,
-    Dan43
-}
-
-public enum SoundEnemy
-{
-    Die,
-    Die1,
-    Die2,
-    Boom,
-    Trap,
-    Fire,
-    TankNo
-}
-
-public enum OtherSound
-{
-    BomRoi,
-    Coli,
-    Item,
-    XeChay,
-    Biker
-}

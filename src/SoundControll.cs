@@ -1,10 +1,4 @@
 using UnityEngine;
-/// <summary>
-/// Each enemy sound key maps to the clip field of the same name.
-/// </summary>
-public enum soundEnem{
-	rocket,pilotDie,crepVisible,bikerDie,crepDie
-}
 public class SoundControll : MonoBehaviour {
 	public AudioClip crepDie,bikerDie,crepVisible,pilotDie,rocket;
 	/// <summary>
