@@ -30,6 +30,7 @@ public class btnplay : MonoBehaviour {
 				Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID");
 			}
 			sdkControl = new SDKControl();
+			gaControl = new GAControl();
 			sdkControl.SDKFinishedListener += new System.EventHandler<System.EventArgs>(HandleSDKFinished);
 			sdkControl.SDKFinishedExcuteListener += new System.EventHandler<System.EventArgs>(HandleSDKFinishedExcute);
 			sdkControl.SDKErrorListener += new System.EventHandler<System.EventArgs>(HandleSDKError);
