@@ -78,7 +78,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool engine = t.Assembly == typeof(Object).Assembly;
-                    if (f.Attributes.HasFlag(FieldAttributes.NotSerialized) || !(engine || f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+                    if (f.IsNotSerialized || !(engine || f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
                     f.SetValue(to, Map(f.GetValue(from)));
                 }
         }

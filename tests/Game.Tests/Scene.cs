@@ -89,7 +89,7 @@ public abstract class Scene
         GameObject head = Obj("head", x, y, body.transform), feet = Obj("feet", x, y - 0.2f, body.transform);
         Obj("probe", x, y - 0.35f, body.transform);
         GameObject longHead = Obj("longgun", x, y, body.transform);
-        Obj("aim", x + 1, y + 1, body.transform);
+        Obj("aim", x - 1, y + 1, body.transform);
         GameObject muzzle = Obj("muzzle", x - 0.5f, y, head.transform), muzzleUp = Obj("muzzleUp", x, y + 0.6f, head.transform);
         muzzle.SetActive(false);
         muzzleUp.SetActive(false);
