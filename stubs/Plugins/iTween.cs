@@ -12,7 +12,7 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInQuart, easeOutBack, easeInElastic, easeOutElastic }
 
-	static ConditionalWeakTable<GameObject, Dictionary<string, iTween>> running = new ConditionalWeakTable<GameObject, Dictionary<string, iTween>>();
+	static ConditionalWeakTable<GameObject, Dictionary<string, iTween>> running;
 	string kind, oncomplete;
 	Hashtable args;
 	float time, delay, elapsed;
@@ -45,13 +45,20 @@ public class iTween : MonoBehaviour
 		t.delay = args.ContainsKey("delay") ? Convert.ToSingle(args["delay"]) : 0;
 		t.ease = args["easetype"] as EaseType?;
 		t.oncomplete = args["oncomplete"] as string;
-		running.GetOrCreateValue(target)[kind] = t;
+		Running(target)[kind] = t;
 		return t;
+	}
+
+	/// <summary>The tweens running on the object, by kind.</summary>
+	static Dictionary<string, iTween> Running(GameObject target)
+	{
+		if (running == null) running = new ConditionalWeakTable<GameObject, Dictionary<string, iTween>>();
+		return running.GetOrCreateValue(target);
 	}
 
 	void Update()
 	{
-		Dictionary<string, iTween> mine = running.GetOrCreateValue(gameObject);
+		Dictionary<string, iTween> mine = Running(gameObject);
 		if (done || !mine.ContainsKey(kind) || mine[kind] != this) { Destroy(this); return; }
 		elapsed += Time.deltaTime;
 		if (elapsed < delay) return;

@@ -179,7 +179,7 @@ namespace UnityEngine
         /// <summary>The state that the animator plays.</summary>
         public static string State(Animator animator) => animator.state;
 
-        /// <summary>A new world, as a new play session: the scene, prefabs, time, input, prefs, reports and the scripts' statics.</summary>
+        /// <summary>A new world, as a new play session: the scene, prefabs, time, input, prefs and reports, and the scripts' statics back at their defaults.</summary>
         public static void Reset()
         {
             objects.Clear(); prefabs.Clear(); builders.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
@@ -194,7 +194,6 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral && !f.IsInitOnly))
                     f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                t.TypeInitializer?.Invoke(null, null);
             }
         }
     }

@@ -85,7 +85,7 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args)
         {
             calls.Add(methodName + "(" + string.Join(", ", args) + ")");
-            if (methodName == "startActivity") Host.Events.Add("intent:" + args[0]);
+            if (methodName == "startActivity") Host.Events.Add("intent:" + className + " " + args[0]);
         }
         /// <summary>A static field reads as its own name; an object field as a new object of that name.</summary>
         public T GetStatic<T>(string fieldName) =>

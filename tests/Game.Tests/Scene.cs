@@ -21,6 +21,13 @@ public abstract class Scene
         return g;
     }
 
+    protected static GameObject Sprite(string name, float x = 0, float y = 0, Transform parent = null)
+    {
+        GameObject g = Obj(name, x, y, parent);
+        g.AddComponent<SpriteRenderer>();
+        return g;
+    }
+
     /// <summary>Gives the script's unset public clips and sprites a blank placeholder named after the field.</summary>
     protected static T Blank<T>(T script) where T : Component
     {
@@ -41,7 +48,7 @@ public abstract class Scene
         return g;
     }
 
-    protected static GameObject Camera(float x = 0, float y = 0)
+    protected static GameObject Cam(float x = 0, float y = 0)
     {
         GameObject c = Obj("Main Camera", x, y, null, "MainCamera");
         c.transform.position = new Vector3(x, y, -10);
@@ -78,7 +85,7 @@ public abstract class Scene
     /// </summary>
     protected static HandleCollision Rig(float x = 0, float y = 0.35f)
     {
-        Camera();
+        Cam();
         Sound();
         Ground(0, -0.5f, 400);
         GameObject body = Obj("soldier", x, y, null, "Player");
