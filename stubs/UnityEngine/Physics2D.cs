@@ -157,7 +157,7 @@ namespace UnityEngine
             if (body != null && body.gameObject != self.gameObject) Host.Send(body.gameObject, method, arg);
         }
 
-        /// <summary>Moves along one axis; a solid that it was not already inside stops it at the contact.</summary>
+        /// <summary>Moves along one axis; a solid that its centre was outside of stops it at the contact.</summary>
         static void Move(Rigidbody2D b, int axis, float delta, List<Collider2D> mine, List<Collider2D> solids)
         {
             if (delta == 0) return;
@@ -169,9 +169,11 @@ namespace UnityEngine
             for (int i = 0; i < mine.Count; i++)
             {
                 mine[i].Measure();
+                float centre = axis == 0 ? (before[i].min.x + before[i].max.x) / 2 : (before[i].min.y + before[i].max.y) / 2;
                 foreach (Collider2D s in solids)
                 {
-                    if (!Overlap(mine[i].min, mine[i].max, s, -Slop) || Overlap(before[i].min, before[i].max, s, -Slop)) continue;
+                    bool outside = axis == 0 ? (delta > 0 ? centre <= s.min.x : centre >= s.max.x) : (delta > 0 ? centre <= s.min.y : centre >= s.max.y);
+                    if (!outside || !Overlap(mine[i].min, mine[i].max, s, -Slop)) continue;
                     float sh = axis == 0 ? (delta > 0 ? s.min.x - mine[i].max.x : s.max.x - mine[i].min.x)
                         : (delta > 0 ? s.min.y - mine[i].max.y : s.max.y - mine[i].min.y);
                     if (Math.Abs(sh) > Math.Abs(shift)) shift = sh;

@@ -72,6 +72,7 @@ public abstract class Scene
         return Blank(g.AddComponent<HandleSound>());
     }
 
+    protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.01f, $"{expected} is not {actual}");
     protected static Text Label(string name) => Obj(name).AddComponent<Text>();
     protected static string State(GameObject g) => Host.State(g.GetComponent<Animator>());
     protected static string State(Component c) => State(c.gameObject);
@@ -106,11 +107,14 @@ public abstract class Scene
         longHead.SetActive(false);
 
         GameObject bullet = Body("Dan", 0, 0, "Dan");
+        bullet.transform.localScale = new Vector3(0.2f, 0.2f, 1);
         bullet.AddComponent<B53>();
         GameObject round = Body("Dan43", 0, 0, "Dan43");
+        round.transform.localScale = bullet.transform.localScale;
         round.GetComponent<Animator>().enabled = false;
         round.AddComponent<Dan43>();
         GameObject rocket = Body("Rocket", 0, 0, "Dan22");
+        rocket.transform.localScale = bullet.transform.localScale;
         rocket.AddComponent<Rocket>();
         GameObject bom = Body("Bom", 0, 0, "Untagged", 1, true);
         bom.transform.localScale = new Vector3(0.2f, 0.2f, 1);
