@@ -125,7 +125,7 @@ public class NemBoomLan : MonoBehaviour {
             }
         }
         else
-        if (coli.gameObject.tag == "DanPlayer")
+        if (coli.gameObject.tag == "DaoPlayer")
         {
             isDie = true;
             anim.Play("ChetDao");
