@@ -73,6 +73,16 @@ public abstract class Scene
     }
 
     protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.01f, $"{expected} is not {actual}");
+    /// <summary>A shot, blade or trap with this tag touches the target once.</summary>
+    protected static void Hit(Component target, string tag)
+    {
+        GameObject s = Body(tag, target.transform.position.x, target.transform.position.y, tag);
+        Host.Frame();
+        Object.Destroy(s);
+        Host.Frame();
+    }
+
+    protected static Vector2 Velocity(GameObject g) => g.GetComponent<Rigidbody2D>().velocity;
     protected static Text Label(string name) => Obj(name).AddComponent<Text>();
     protected static string State(GameObject g) => Host.State(g.GetComponent<Animator>());
     protected static string State(Component c) => State(c.gameObject);

@@ -12,16 +12,6 @@ public class SoldierTests : Scene
         Host.SetButton(button, false);
     }
 
-    /// <summary>A shot or trap with this tag touches the soldier once.</summary>
-    static void Hit(Component soldier, string tag)
-    {
-        GameObject s = Body(tag, soldier.transform.position.x, soldier.transform.position.y, tag);
-        Host.Frame();
-        Object.Destroy(s);
-        Host.Frame();
-    }
-
-    static Vector2 Velocity(GameObject g) => g.GetComponent<Rigidbody2D>().velocity;
 
     [Fact]
     public void RunsRightAtThreeUnitsASecondAndLandsOnTheGround()
