@@ -270,7 +270,7 @@ public class PlaneTests : Scene
         Host.Run(3.1f);
         GameObject shot = GameObject.FindGameObjectWithTag("DanDich");
         Assert.NotNull(shot);
-        Assert.Equal((Vector2)(pc.transform.position - pilot.transform.position) / 2, Velocity(shot));
+        Assert.Equal((Vector2)((pc.transform.position - pilot.transform.position) / 2), Velocity(shot));
         Object.Destroy(pilot.gameObject);
 
         Transform rocket = Obj("rocket", 4, 3).AddComponent<RocketEnemy>().transform;

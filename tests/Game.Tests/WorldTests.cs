@@ -408,7 +408,7 @@ public class WorldTests : Scene
         Assert.Contains(State(captive), new[] { "Alo", "ImHere" });
         Hit(captive, "Dan");
         Assert.Equal("Thoat", State(captive));
-        Assert.Equal("water", captive.tag);
+        Assert.Equal("water", captive.gameObject.tag);
         Host.Run(4);
         Assert.Equal("Thoat", State(captive));
         captive.SendMessage("Di");
@@ -445,7 +445,7 @@ public class WorldTests : Scene
         Assert.Null(State(captive));
         Hit(captive, tag);
         Assert.Equal(clip, State(captive));
-        Assert.Equal("water", captive.tag);
+        Assert.Equal("water", captive.gameObject.tag);
     }
 
     [Fact]
