@@ -73,7 +73,7 @@ static class Program
 		string line = $"t={Time.time:0.00} level={Host.LoadedLevel}";
 		if (soldier != null)
 			line += $" soldier={soldier.transform.position} lives={soldier.slMang.text} rounds={soldier.slDan.text} bombs={soldier.slBoom.text} health={soldier.hp.image.fillAmount:0.##}";
-		if (enemy != null) line += " enemy=" + (Host.State(enemy.GetComponent<Animator>()) ?? "unseen");
+		if (enemy != null) line += " enemy=" + (Host.State(enemy.GetComponent<Animator>()) ?? "waiting");
 		Console.WriteLine(line + " | " + string.Join(", ", Host.Events.Skip(reported)));
 		reported = Host.Events.Count;
 	}
