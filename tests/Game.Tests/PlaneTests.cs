@@ -199,7 +199,7 @@ public class PlaneTests : Scene
         Collider2D c = type == typeof(rkEnemy) ? e.AddComponent<BoxCollider2D>() : type == typeof(Globle) ? e.AddComponent<CircleCollider2D>() : e.AddComponent<PolygonCollider2D>();
         c.isTrigger = true;
         for (int i = 0; i < 3; i++) Obj("part" + i, x, y, e.transform);
-        var script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(e, null);
+        var script = Add(e, type);
         type.GetField("arr")?.SetValue(script, Enumerable.Range(0, 5).Select(i => new Sprite("pose" + i)).ToArray());
         type.GetField("duoi")?.SetValue(script, Obj("tail"));
         type.GetField("Dan")?.SetValue(script, Host.Prefab("DanDich", Body("DanDich", 0, 0, "DanDich")));

@@ -28,6 +28,10 @@ public abstract class Scene
         return g;
     }
 
+    /// <summary>AddComponent for a script named by its type.</summary>
+    protected static MonoBehaviour Add(GameObject g, System.Type type) =>
+        (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(g, null);
+
     /// <summary>Gives the script's unset public clips and sprites a blank placeholder named after the field.</summary>
     protected static T Blank<T>(T script) where T : Component
     {

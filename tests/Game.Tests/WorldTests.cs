@@ -10,7 +10,7 @@ public class WorldTests : Scene
     {
         GameObject e = Body(type.Name, x, y, "enemy");
         for (int i = 0; i < 4; i++) Obj("probe" + i, x, y, e.transform);
-        return (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(e, null);
+        return Add(e, type);
     }
 
     static GameObject Trigger(string name, float x, float y, string tag, float height = 1)
@@ -392,7 +392,7 @@ public class WorldTests : Scene
     {
         GameObject c = Trigger(type.Name, 0, 0, "Untagged");
         c.AddComponent<Animator>();
-        var script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(c, null);
+        var script = Add(c, type);
         type.GetField("item").SetValue(script, Host.Prefab("gift", Obj("gift", 0, 0, null, "gift")));
         return script;
     }
