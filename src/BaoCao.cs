@@ -18,12 +18,12 @@ public class BaoCao : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// This only fires once: xa is cleared when the player comes within 7 units to the left,
-		// and from then on the enemy keeps running right.
+		// and from then on the enemy keeps running right until it dies.
 		if (transform.position.x - player.transform.position.x < 7 && xa) {
 			xa = false;
 			dichuyen = true;
 		}
-		if (dichuyen) {
+		if (dichuyen && !isDie) {
 			// It is always turned to face right and never follows the player.
 			transform.rotation = new Quaternion (0, 180, 0, 0);
 			anim.Play ("ChayBo");

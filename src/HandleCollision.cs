@@ -27,7 +27,6 @@ public class HandleCollision : MonoBehaviour
     private bool isDie;
     public int Mang;
     private HandleSound hd;
-    bool brek;
     public GameObject joystick;
     public GameObject canvas;
     public GameObject gOver;
@@ -70,17 +69,15 @@ public class HandleCollision : MonoBehaviour
                 // once.
                 Invoke("NemBoom", 0.02f);
             }
-            // Running out of either ammo count switches back to the short gun.
-            if(Dan22 <= 0 || Dan31 <= 0)
+            // Running out of the ammo of the long gun in hand switches back to the short gun.
+            if((lg.Soc ? Dan22 : Dan31) <= 0)
             {
-                // brek is never cleared in this class, so this switch back happens at most once.
-                if(!brek)
+                if(lg.enabled)
                 {
                     transform.GetChild(0).gameObject.SetActive(true);
                     transform.GetChild(3).gameObject.SetActive(false);
                     GetComponent<PlayerLonggun>().enabled = false;
                     GetComponent<Player>().enabled = true;
-                    brek = true;
                 }
             }
          }

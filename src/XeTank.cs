@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
-/// Tank that fires and spawns troops once it becomes visible, and ends the camera hold when
-/// destroyed.
+/// Tank that holds the camera, fires and spawns troops once it becomes visible, and ends the
+/// camera hold when destroyed.
 /// </summary>
 public class XeTank : MonoBehaviour {
     public int helth;
@@ -31,6 +31,7 @@ public class XeTank : MonoBehaviour {
         // The first shot comes after 2 seconds, then one every 2.5 seconds; each time it becomes
         // visible another repeat is added.
         InvokeRepeating("fire",2, 2.5f);
+        cmr.stop = true;
         StartCoroutine("Spawn");
     }
     IEnumerator Spawn()

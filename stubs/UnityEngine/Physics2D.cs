@@ -62,7 +62,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        const float Gravity = -9.81f, Skin = 0.01f, Slop = 1e-4f;
+        const float Gravity = -9.81f, Skin = 0.02f, Slop = 1e-4f;
         static Dictionary<(long, long), (Collider2D a, Collider2D b, bool trigger)> contacts = new Dictionary<(long, long), (Collider2D, Collider2D, bool)>();
         internal static void Reset() => contacts.Clear();
 

@@ -190,12 +190,33 @@ public class SoldierTests : Scene
 
         hc.LongGun.SendMessage("FireUp");
         Assert.Equal(90, GameObject.FindGameObjectsWithTag("Dan22").Last().transform.eulerAngles.z);
-        hc.lg.Soc = false;
+        Body("item", hc.transform.position.x, 0.5f, "itemLongGun");
+        Host.Frame();
         hc.LongGun.SendMessage("FireUp");
         Host.Run(0.32f);
         GameObject[] rounds = GameObject.FindGameObjectsWithTag("Dan43");
         Assert.Equal(3, rounds.Length);
         Assert.All(rounds, r => Assert.Equal(10, Velocity(r).y, 3));
+    }
+
+    [Fact]
+    public void EachLongGunFiredDryGoesBackToTheShortGun()
+    {
+        HandleCollision hc = Rig();
+        Host.Run(0.5f);
+        Body("item", 0, 0.5f, "itemLongGun");
+        Host.Run(0.1f);
+        hc.Dan31 = 3;
+        hc.LongGun.SendMessage("BangChiu");
+        Host.Run(0.4f);
+        Assert.True(hc.SortGun.activeSelf && !hc.LongGun.activeSelf && !hc.lg.enabled && hc.pl.enabled);
+        Body("item", hc.transform.position.x, 0.5f, "itemRocket");
+        Host.Run(0.1f);
+        Assert.True(hc.lg.enabled && hc.LongGun.activeSelf);
+        hc.Dan22 = 1;
+        hc.LongGun.SendMessage("SocLo");
+        Host.Frame();
+        Assert.True(hc.SortGun.activeSelf && !hc.LongGun.activeSelf && !hc.lg.enabled && hc.pl.enabled);
     }
 
     [Fact]
@@ -324,8 +345,7 @@ public class SoldierTests : Scene
     public void ScriptedEntranceJumpsAtMarkersAndHandsOverAtTheFinish()
     {
         HandleCollision hc = Rig(-5);
-        hc.enabled = hc.pl.enabled = false;
-        Object.Destroy(hc);
+        hc.pl.enabled = false;
         hc.transform.rotation = new Quaternion(0, 180, 0, 0);
         AutoPlayer auto = hc.gameObject.AddComponent<AutoPlayer>();
         GameObject[] markers = { Ground(-3, 0.3f, 0.2f, 0.6f), Ground(0, 0.3f, 0.2f, 0.6f) };
@@ -338,6 +358,7 @@ public class SoldierTests : Scene
         Assert.Equal(6, Velocity(hc.gameObject).y);
         Host.Run(0.1f);
         Assert.Equal("Nhay", State(hc.Foot));
+        Assert.False(hc.pl.enabled);
         while (markers[1] != null) Host.Frame();
         Assert.Equal(11, Velocity(hc.gameObject).y);
         Host.Run(2);

@@ -115,6 +115,22 @@ public class WorldTests : Scene
     }
 
     [Fact]
+    public void RunningBaoCaoStopsWhereAShotKillsIt()
+    {
+        Sound();
+        Cam();
+        Body("player", 0, 0.5f, "Player");
+        MonoBehaviour e = Enemy(typeof(BaoCao), 5);
+        Host.Run(0.5f);
+        Assert.Equal("ChayBo", State(e));
+        Hit(e, "Dan");
+        float x = e.transform.position.x;
+        Host.Run(0.5f);
+        Assert.Equal("Chet3", State(e));
+        Assert.Equal(x, e.transform.position.x);
+    }
+
+    [Fact]
     public void PistolSoldierFacesDrawsFiresSlashesAndDiesByABullet()
     {
         Sound();
@@ -224,7 +240,7 @@ public class WorldTests : Scene
         tank.helth = 15;
         tank.cmr = follow;
         Host.Frame();
-        follow.stop = true;
+        Assert.True(follow.stop);
         Assert.Equal(new[] { -15f, 10f }, GameObject.FindGameObjectsWithTag("enemy").Select(t => t.transform.position.x).OrderBy(x => x));
         Host.Run(1.98f);
         Assert.Null(GameObject.FindGameObjectWithTag("DanDich"));
@@ -250,6 +266,28 @@ public class WorldTests : Scene
         tank.SendMessage("No");
         Host.Frame();
         Assert.True(tank == null);
+    }
+
+    [Fact]
+    public void TankInViewHoldsTheCameraOnItsArenaUntilItDies()
+    {
+        Sound();
+        Cam(30);
+        GameObject player = Body("player", 30, 0, "Player");
+        CameraFollow follow = Camera.main.gameObject.AddComponent<CameraFollow>();
+        Host.Prefab("ChayChem", Sprite("ChayChem"));
+        XeTank tank = Body("tank", 50, 0, "tank", 0, true).AddComponent<XeTank>();
+        tank.helth = 5;
+        tank.cmr = follow;
+        Host.Frame();
+        At(player, 45);
+        Host.Run(1.04f);
+        Near(new Vector3(45.5f, 5.5f, -10), Camera.main.transform.position);
+        At(player, 48);
+        Assert.Equal(45.5f, Camera.main.transform.position.x);
+        Hit(tank, "Dan");
+        At(player, 49);
+        Assert.Equal(49, Camera.main.transform.position.x);
     }
 
     [Fact]
@@ -547,14 +585,16 @@ public class WorldTests : Scene
         GameObject pillar = Sprite("pillar", 0, -0.5f);
         pillar.AddComponent<BoxCollider2D>();
         pillar.AddComponent<ScaleCot>();
-        GameObject player = Body("player", 0, 0.6f, "Player", 1, true);
-        Host.Run(1.1f);
-        Assert.InRange(pillar.transform.position.y, -1.6f, -1);
+        GameObject player = Body("player", 0, 0.6f, "Player", 2, true);
+        Host.Run(0.1f);
+        float top = pillar.transform.position.y;
+        Host.Run(1);
+        Assert.InRange(top - pillar.transform.position.y, 0.95f, 1.05f);
         At(player, 10, 5);
         float y = pillar.transform.position.y;
         Host.Run(0.5f);
         Assert.Equal(y, pillar.transform.position.y);
-        Trigger("device", 10, 3, "Untagged").AddComponent<CrashDevice>();
+        Trigger("device", 10, 0, "Untagged", 10).AddComponent<CrashDevice>();
         Host.Run(0.5f);
         Assert.Equal(0, Time.timeScale);
     }
