@@ -8,9 +8,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
-
     public class Object
     {
         [NonSerialized] internal bool destroyed;
@@ -56,9 +53,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Engine components keep all their state; scripts keep their public and [SerializeField]
-        /// fields, and their private fields keep their initialisers. References into the cloned
-        /// hierarchy point at the clone.
+        /// Engine components keep all their state; scripts keep their public fields, and their
+        /// private fields keep their initialisers. References into the cloned hierarchy point at
+        /// the clone.
         /// </summary>
         static void Copy(Component from, Component to, Dictionary<Object, Object> map)
         {
@@ -78,7 +75,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool engine = t.Assembly == typeof(Object).Assembly;
-                    if (f.IsNotSerialized || !(engine || f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+                    if (f.IsNotSerialized || !(engine || f.IsPublic)) continue;
                     f.SetValue(to, Map(f.GetValue(from)));
                 }
         }
@@ -158,7 +155,6 @@ namespace UnityEngine
             }
             return default;
         }
-        public bool CompareTag(string t) => go.tag == t;
         public void SendMessage(string methodName) => go.SendMessage(methodName);
     }
 

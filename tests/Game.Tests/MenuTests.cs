@@ -162,13 +162,15 @@ public class MenuTests : Scene
         PlayerPrefs.SetInt("sound", 1);
         HandleCollision hc = Rig();
         Camera.main.gameObject.AddComponent<CameraFollow>();
-        Camera.main.gameObject.AddComponent<CameraFollow1>();
+        GameObject other = Obj("camera1");
+        other.AddComponent<AudioSource>();
+        other.AddComponent<CameraFollow1>();
         Host.Frame();
         hc.SortGun.SendMessage("BumChiu");
         Host.Run(0.1f);
         Assert.NotNull(GameObject.FindGameObjectWithTag("Dan"));
         Assert.DoesNotContain(Host.Events, e => e.StartsWith("clip:"));
-        Assert.False(Camera.main.GetComponent<AudioSource>().enabled);
+        Assert.False(Camera.main.GetComponent<AudioSource>().enabled || other.GetComponent<AudioSource>().enabled);
     }
 
     [Fact]

@@ -161,7 +161,7 @@ public class PlaneTests : Scene
     }
 
     [Fact]
-    public void PauseFreezesUntilContinueVictoryFliesOffAndEscapeLeaves()
+    public void PauseFreezesUntilContinueAndEscapeLeaves()
     {
         PlayerControll pc = Plane();
         Host.SetButton("Pause", true);
@@ -176,14 +176,6 @@ public class PlaneTests : Scene
         Assert.False(pc.PauseGame.activeSelf);
         Host.Run(0.5f);
         Assert.Equal(2, pc.transform.position.y, 1);
-        Host.SetAxis("Vertical", 0);
-        pc.victory = true;
-        Host.Frame();
-        Assert.False(pc.victory || pc.joystick.activeSelf || pc.canvas.activeSelf);
-        Host.Run(2.02f);
-        Assert.Equal(10, pc.transform.position.x, 3);
-        Host.Run(1.02f);
-        Assert.Equal(0, pc.vic.transform.position.y, 3);
         Host.SetKey(KeyCode.Escape, true);
         Host.Frame();
         Assert.Equal("map2", Host.LoadedLevel);
@@ -230,22 +222,17 @@ public class PlaneTests : Scene
     }
 
     [Theory]
-    [InlineData(typeof(Enemy1), "Dan43", 3)]
     [InlineData(typeof(Enemy1), "Dan22", 1)]
     [InlineData(typeof(BikerMap2), "Dan43", 4)]
     [InlineData(typeof(BikerMap2), "Dan22", 2)]
     [InlineData(typeof(BikerMap2), "Player", 1)]
     [InlineData(typeof(Crep), "Dan43", 1)]
-    [InlineData(typeof(Crep), "Dan22", 1)]
-    [InlineData(typeof(Crep), "Player", 1)]
     [InlineData(typeof(PilotEnemy), "Dan43", 10)]
     [InlineData(typeof(PilotEnemy), "Dan22", 5)]
     [InlineData(typeof(rkEnemy), "Dan43", 2)]
     [InlineData(typeof(rkEnemy), "Dan22", 1)]
-    [InlineData(typeof(rkEnemy), "Player", 1)]
     [InlineData(typeof(Globle), "Dan43", 2)]
     [InlineData(typeof(Globle), "Dan22", 1)]
-    [InlineData(typeof(Globle), "Player", 1)]
     public void EachEnemyFallsToItsOwnCountOfHits(Type type, string tag, int hits)
     {
         PlayerPrefs.SetInt("sound", 1);

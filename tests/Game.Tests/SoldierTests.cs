@@ -308,7 +308,8 @@ public class SoldierTests : Scene
         hc.transform.position = new Vector3(-20, 1, 0);
         Host.Frame();
         Assert.Equal(-6, hc.transform.position.x);
-        Hold("key:Escape");
+        Host.SetKey(KeyCode.Escape, true);
+        Host.Frame();
         Assert.Equal("introGame", Host.LoadedLevel);
     }
 

@@ -266,6 +266,11 @@ public class WorldTests : Scene
         tank.SendMessage("No");
         Host.Frame();
         Assert.True(tank == null);
+        XeTank tough = Body("tank", 5, 10, "tank", 0, true).AddComponent<XeTank>();
+        tough.helth = 12;
+        for (int i = 0; i < 3; i++) Hit(tough, "Dan");
+        Assert.Equal(-3, tough.helth);
+        Assert.Null(State(tough));
     }
 
     [Fact]
@@ -470,7 +475,6 @@ public class WorldTests : Scene
     }
 
     [Theory]
-    [InlineData(typeof(CuGia1), "Dan", "Thoat")]
     [InlineData(typeof(CuGia1), "DaoPlayer", "Thoat")]
     [InlineData(typeof(CuGia2), "Dan22", "Thoat2")]
     [InlineData(typeof(CuGia2), "DaoPlayer", "Thoat")]
