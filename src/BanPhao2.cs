@@ -60,11 +60,12 @@ public class BanPhao2 : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Becoming visible revives the loop; becoming invisible sets isDie, which ends the loop on its
-	/// next pass.
+	/// Becoming visible starts the loop afresh, in place of one still waiting; becoming invisible
+	/// sets isDie, which ends the loop on its next pass.
 	/// </summary>
 	void OnBecameVisible(){
 		isDie = false;
+		StopCoroutine ("HitAndRun");
 		StartCoroutine ("HitAndRun");
 	}
 	void OnBecameInvisible(){
@@ -115,7 +116,7 @@ public class BanPhao2 : MonoBehaviour {
 		}
 	}
 	void OnTriggerEnter2D(Collider2D coli){
-		if (coli.gameObject.tag == "Player") {
+		if (coli.gameObject.tag == "Player" && !isDie) {
 			StartCoroutine ("ChoChem");
 		} else if (coli.gameObject.tag == "Dan" || coli.gameObject.tag == "Dan43") {
 			isDie = true;

@@ -32,6 +32,7 @@ public class BanSungDai : MonoBehaviour {
 	}
 	void OnBecameVisible(){
 		isDie = false;
+		StopCoroutine ("HitAndRun");
 		StartCoroutine ("HitAndRun");
 	}
 	void OnBecameInvisible(){
@@ -74,7 +75,7 @@ public class BanSungDai : MonoBehaviour {
 		pew.GetComponent<Rigidbody2D>().velocity = (point.transform.position - point2.transform.position) * 5;
 	}
 	void OnTriggerEnter2D(Collider2D coli){
-		if (coli.gameObject.tag == "Player") {
+		if (coli.gameObject.tag == "Player" && !isDie) {
 			vacham = true;
 			stop = false;
 			StartCoroutine ("ChoChem");

@@ -52,6 +52,7 @@ public class BanSungLuc : MonoBehaviour {
 	}
 	void OnBecameVisible(){
 		isDie = false;
+		StopCoroutine ("AISungLuc");
 		StartCoroutine ("AISungLuc");
 	}
 	void OnBecameInvisible(){
@@ -80,7 +81,7 @@ public class BanSungLuc : MonoBehaviour {
 		}
 	}
 	void OnTriggerEnter2D(Collider2D coli){
-		if (coli.gameObject.tag == "Player") {
+		if (coli.gameObject.tag == "Player" && !isDie) {
 			// dichuyen is set to true so the soldier stops walking during the close-range attack.
 			dichuyen = true;
 			StartCoroutine ("ChoChem");
@@ -114,7 +115,7 @@ public class BanSungLuc : MonoBehaviour {
 		}
 	}
 	void OnTriggerExit2D (Collider2D coli) {
-		if (coli.gameObject.tag == "Player") {
+		if (coli.gameObject.tag == "Player" && !isDie) {
 			// Shows the idle look before w resumes walking after one second.
 			anim.Play ("DungNhin");
 			StartCoroutine ("w");

@@ -35,7 +35,7 @@ public class Biker : MonoBehaviour {
     void OnBecameVisible()
     {
         isDie = false;
-        GetComponent<AudioSource>().enabled = true;
+        GetComponent<AudioSource>().enabled = PlayerPrefs.GetInt("sound") == 0;
     }
 
     private void OnBecameInvisible()

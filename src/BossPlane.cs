@@ -18,6 +18,7 @@ public class BossPlane : MonoBehaviour
 	}
 	void OnTriggerEnter2D(Collider2D coli)
 	{
+		int truoc=hp;
 		if(coli.gameObject.CompareTag("Dan43"))
 		{
 			hp--;
@@ -26,21 +27,21 @@ public class BossPlane : MonoBehaviour
 		{
 			hp-=2;
 		}
-		StartCoroutine(TrungDan());
+		StartCoroutine(TrungDan(truoc));
 	}
-	IEnumerator TrungDan()
+	IEnumerator TrungDan(int truoc)
 	{
+		int sau=hp;
 		GetComponent<SpriteRenderer>().color=new Color(0,0,0,1);
 		yield return new WaitForSeconds(0.1f);
 		GetComponent<SpriteRenderer>().color=new Color(1,1,1,1);
-		// Exact checks: a 2-damage hit can skip 20 or 0 from an odd hp, and then the stage change
-		// never happens.
-		if(hp==20)
+		// Each stage comes once, on the hit that takes hp from above it to it or below.
+		if(truoc>20 && sau<=20)
 		{
 			GetComponent<SpriteRenderer>().sprite=SapChet;
 			Instantiate(Vun1,transform.position,Quaternion.identity);
 		}
-		if(hp==0)
+		if(truoc>0 && sau<=0)
 		{
 			GetComponent<SpriteRenderer>().color=new Color(1,0,0,1);
 			GetComponent<PolygonCollider2D>().enabled=false;

@@ -31,7 +31,7 @@ public class ChayChem1 : MonoBehaviour {
 			GetComponent<Rigidbody2D> ().isKinematic = false;
 		}
 		// A layer 13 wall within 1 unit ahead turns the enemy around.
-		if (Physics2D.Raycast(transform.GetChild(3).position, Vector2.left, 1, 1 << 13).collider != null){
+		if (Physics2D.Raycast(transform.GetChild(3).position, -transform.right, 1, 1 << 13).collider != null){
 			// This compares eulerAngles.y exactly with 0, so any other angle, such as rounding
 			// near 180, becomes 0.
 			transform.rotation = new Quaternion(0,transform.eulerAngles.y == 0? 180 : 0,0,0);

@@ -25,7 +25,7 @@ public class CrashDevice : MonoBehaviour {
 	{
 		// Freezes physics and scaled time for the whole game.
 		Time.timeScale = 0f;
-		yield return new WaitForSeconds(3);
+		yield return new WaitForSecondsRealtime(3);
 		Application.Quit();
 	}
 }

@@ -92,6 +92,7 @@ public class HandleCollision : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            Time.timeScale = 1;
             Application.LoadLevel("introGame");
         }
         

@@ -32,6 +32,7 @@ public class NamLo : MonoBehaviour
 	}
 	void OnTriggerEnter2D(Collider2D coli)
 	{
+		int truoc=HP;
 		if(coli.gameObject.CompareTag("Dan43"))
 		{
 			HP--;
@@ -40,25 +41,25 @@ public class NamLo : MonoBehaviour
 		{
 			HP-=2;
 		}
-		StartCoroutine(TrungDan());
+		StartCoroutine(TrungDan(truoc));
 	}
-	IEnumerator TrungDan()
+	IEnumerator TrungDan(int truoc)
 	{
+		int sau=HP;
 		GetComponent<SpriteRenderer>().color=new Color(0,0,0,1);
 		yield return new WaitForSeconds(0.1f);
 		GetComponent<SpriteRenderer>().color=new Color(1,1,1,1);
-		// Damage stages fire only on exact HP values; a 2-damage hit from an odd HP skips 20, 10
-		// or 0.
-		if(HP==20)
+		// Each stage comes once, on the hit that takes HP from above it to it or below.
+		if(truoc>20 && sau<=20)
 		{
 			Instantiate(Vun1,transform.position,Quaternion.identity);
 		}
-		if(HP==10)
+		if(truoc>10 && sau<=10)
 		{
 			Instantiate(Vun2,transform.position,Quaternion.identity);
 			GetComponent<SpriteRenderer>().sprite=SapChet;
 		}
-		if(HP==0)
+		if(truoc>0 && sau<=0)
 		{
 			Instantiate(Vun3,transform.position,Quaternion.identity);
 			GetComponent<SpriteRenderer>().color=new Color(1,0,0,1);

@@ -106,7 +106,7 @@ public class NemBoomLan : MonoBehaviour {
     }
     void OnTriggerEnter2D(Collider2D coli)
     {
-        if (coli.gameObject.tag == "Player")
+        if (coli.gameObject.tag == "Player" && !isDie)
         {
 
             // A touch from the player begins a short look, then the slash.

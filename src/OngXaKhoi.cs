@@ -33,31 +33,33 @@ public class OngXaKhoi : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D coli){
+		int truoc = HP;
 		if (coli.gameObject.CompareTag ("Dan43")) {
 			HP--;
 		} else if (coli.gameObject.CompareTag ("Dan22")) {
 			HP -= 2;
 		}
-		// Exact equality: a 2-damage hit that jumps from 21 to 19 skips this spawn, and the same
-		// holds for 10 and 0 below.
-		if (HP == 20) { 
+		// Each stage comes once, on the hit that takes HP from above it to it or below, as for 10
+		// and 0 below.
+		if (truoc > 20 && HP <= 20) { 
 			Instantiate (Vun1, transform.position, Quaternion.identity);
 		}
-		StartCoroutine (TrungDan ());
+		StartCoroutine (TrungDan (truoc));
 	}
 
 	/// <summary>
 	/// Flash black for 0.1 s, then check the HP thresholds after the flash.
 	/// </summary>
-	IEnumerator TrungDan(){
+	IEnumerator TrungDan(int truoc){
+		int sau = HP;
 		GetComponent<SpriteRenderer> ().color = new Color (0f, 0f, 0f, 1f);
 		yield return new WaitForSeconds (0.1f);
 		GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, 1f);
-		if (HP == 10) { 
+		if (truoc > 10 && sau <= 10) { 
 			Instantiate (Vun2, transform.position, Quaternion.identity);
 			GetComponent<SpriteRenderer> ().sprite = SapChet;
 		}
-		if (HP == 0) {
+		if (truoc > 0 && sau <= 0) {
 			Instantiate (Vun3, transform.position, Quaternion.identity);
 			GetComponent<SpriteRenderer> ().color = new Color (1f, 0f, 0f, 1f);
 			GetComponent<PolygonCollider2D> ().enabled = false;

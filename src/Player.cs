@@ -219,7 +219,7 @@ public class Player : MonoBehaviour
 
 
 
-            if (CFInput.GetButtonUp("Fire1"))
+            if (CFInput.GetButtonUp("Fire1") || Input.GetKeyUp(KeyCode.Space))
             {
                 point.SetActive(false);
                 pointUp.SetActive(false);

@@ -90,8 +90,9 @@ public class PlayerControll : MonoBehaviour {
 				victory = false;
 			}
 		}
-		// Escape works even while dead or paused and goes back to "map2".
+		// Escape works even while dead or paused and goes back to "map2" with time running.
 		if (Input.GetKeyDown (KeyCode.Escape)) {
+			Time.timeScale = 1;
 			Application.LoadLevel ("map2");
 		}
 	

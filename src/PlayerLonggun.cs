@@ -196,7 +196,7 @@ public class PlayerLonggun : MonoBehaviour
 				// Blocks another Fire1 press for 0.2 s.
 				StartCoroutine( BanTiep());
 			}
-			if (CFInput.GetButtonUp ("Fire1")) {
+			if (CFInput.GetButtonUp ("Fire1") || Input.GetKeyUp(KeyCode.Space)) {
 				pointFire.SetActive(false);
 				pointFireUp.SetActive(false);
 				if (!Chem) {
@@ -237,6 +237,7 @@ public class PlayerLonggun : MonoBehaviour
 			}
 
 			if (Input.GetKeyDown (KeyCode.Escape)) {
+				Time.timeScale = 1;
 				Application.LoadLevel ("Scene1");
 			}
 		}

@@ -27,7 +27,7 @@ public class ThaDu1 : MonoBehaviour
 			if(transform.position.x < player.transform.position.x)
 			{
 				transform.eulerAngles = new Vector3(0, 180, 0);
-				transform.Translate(Vector3.right * speed * Time.deltaTime);
+				transform.Translate(Vector3.left * speed * Time.deltaTime);
 			}
 			else
 			{

@@ -86,7 +86,7 @@ public class controll : MonoBehaviour {
 			}
 			else if(Input.GetKeyUp (KeyCode.A) || !moveleft )
 			{
-				if (!stt) {
+				if (!stt && !Input.GetKey(KeyCode.F)) {
 					anim.Play ("IDE");
 				}
 			}
@@ -170,8 +170,9 @@ public class controll : MonoBehaviour {
 		// okChem gates both damage and the spawn trigger. It is false from HoiSinh until JustSpawn
 		// finishes.
 		if (okChem) {
-			if (coli.gameObject.tag == "DanDich") {
-				// Each enemy bullet costs one life; at 0 the game-over panel replaces pnal.
+			if (coli.gameObject.tag == "DanDich" && !isDie) {
+				// Each enemy bullet that hits the living player costs one life; at 0 the game-over
+				// panel replaces pnal.
 				slMang--;
 				Debug.Log(slMang);
 				Mang.text = "x" + slMang;

@@ -23,6 +23,8 @@ namespace UnityEngine
 
         internal static double now, levelStart, fixedTime;
         internal static long frame;
+        /// <summary>Unscaled time: each frame is FrameTime, whatever timeScale is.</summary>
+        internal static double RealTime => frame * FixedStep;
         internal static string pendingLevel;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();

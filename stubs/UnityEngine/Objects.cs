@@ -168,18 +168,21 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal double until;
+        internal bool real;
         internal long frame;
+        internal string name;
 
         /// <summary>Runs to the next yield; false when the routine has ended.</summary>
         internal bool Step()
         {
             frame = Host.frame;
             if (!routine.MoveNext()) return false;
-            until = routine.Current is WaitForSeconds w ? Host.now + w.seconds : 0;
+            real = routine.Current is WaitForSecondsRealtime;
+            until = routine.Current is WaitForSeconds w ? Host.now + w.seconds : routine.Current is WaitForSecondsRealtime r ? Host.RealTime + r.seconds : 0;
             return true;
         }
 
-        internal bool Ready => frame < Host.frame && Host.now >= until - 1e-6 && !(routine.Current is WWW www && !www.isDone);
+        internal bool Ready => frame < Host.frame && (real ? Host.RealTime : Host.now) >= until - 1e-6 && !(routine.Current is WWW www && !www.isDone);
     }
 
     public class MonoBehaviour : Behaviour
@@ -187,15 +190,20 @@ namespace UnityEngine
         [NonSerialized] internal bool started;
 
         /// <summary>Runs at once to the first yield, then resumes after Update.</summary>
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine) => Begin(routine, null);
+
+        /// <summary>Finds private methods too.</summary>
+        public Coroutine StartCoroutine(string methodName) => Begin((IEnumerator)Host.Call(this, methodName, null), methodName);
+
+        Coroutine Begin(IEnumerator routine, string name)
         {
-            var c = new Coroutine { owner = this, routine = routine };
+            var c = new Coroutine { owner = this, routine = routine, name = name };
             if (c.Step()) Host.coroutines.Add(c);
             return c;
         }
 
-        /// <summary>Finds private methods too.</summary>
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Host.Call(this, methodName, null));
+        /// <summary>Stops the coroutines that this behaviour started by this method name.</summary>
+        public void StopCoroutine(string methodName) => Host.coroutines.RemoveAll(c => c.owner == this && c.name == methodName);
 
         /// <summary>Counts scaled time.</summary>
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
@@ -207,6 +215,13 @@ namespace UnityEngine
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    /// <summary>Counts unscaled time, so it ends while timeScale is 0.</summary>
+    public sealed class WaitForSecondsRealtime
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
     }
 
     public class Transform : Component

@@ -176,9 +176,12 @@ public class PlaneTests : Scene
         Assert.False(pc.PauseGame.activeSelf);
         Host.Run(0.5f);
         Assert.Equal(2, pc.transform.position.y, 1);
+        Host.SetButton("Pause", true);
+        Host.Frame();
         Host.SetKey(KeyCode.Escape, true);
         Host.Frame();
         Assert.Equal("map2", Host.LoadedLevel);
+        Assert.Equal(1, Time.timeScale);
     }
 
     /// <summary>An enemy of the plane level with the collider its script turns off when it dies.</summary>
@@ -379,6 +382,27 @@ public class PlaneTests : Scene
         Host.Run(0.2f);
         Assert.False(pc.joystick.activeSelf);
         Assert.Equal(1, pc.transform.position.x, 0);
+    }
+
+    [Fact]
+    public void BossPartsPassEachStageOnceWhenHitsStepOverItOrLandTogether()
+    {
+        foreach (Type type in new[] { typeof(NamLo), typeof(OngXaKhoi), typeof(BossPlane) })
+        {
+            GameObject g = Sprite(type.Name, 0, 0);
+            g.AddComponent<PolygonCollider2D>().isTrigger = true;
+            MonoBehaviour part = Blank(Add(g, type));
+            foreach (string field in new[] { "Vun1", "Vun2", "Vun3" }) type.GetField(field)?.SetValue(part, Host.Prefab(field, Obj(field, 0, 0, null, "debris")));
+            (type.GetField("HP") ?? type.GetField("hp")).SetValue(part, 22);
+            Hit(part, "Dan43");
+            Hits(part, "Dan22", 11);
+            Host.Run(0.1f);
+            Assert.Equal(type == typeof(BossPlane) ? 2 : 3, GameObject.FindGameObjectsWithTag("debris").Length);
+            Assert.Equal("SapChet", g.GetComponent<SpriteRenderer>().sprite.name);
+            Assert.False(g.GetComponent<Collider2D>().enabled);
+            GameObject.FindGameObjectsWithTag("debris").ToList().ForEach(d => Object.Destroy(d));
+            Host.Frame();
+        }
     }
 
     [Fact]

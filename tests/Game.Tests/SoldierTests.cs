@@ -220,6 +220,24 @@ public class SoldierTests : Scene
     }
 
     [Fact]
+    public void ReleasingSpaceEndsTheFireOfEitherGun()
+    {
+        HandleCollision hc = Rig();
+        Host.Run(0.5f);
+        for (int gun = 0; gun < 2; gun++)
+        {
+            Host.SetKey(KeyCode.Space, true);
+            Host.Frame();
+            Assert.True(hc.pl.point.activeSelf);
+            Host.SetKey(KeyCode.Space, false);
+            Host.Frame();
+            Assert.False(hc.pl.point.activeSelf);
+            Body("item", hc.transform.position.x, 0.5f, "itemLongGun");
+            Host.Run(0.3f);
+        }
+    }
+
+    [Fact]
     public void RoundsAndBulletsStopWhereTheyHit()
     {
         HandleCollision hc = Rig();
@@ -308,9 +326,14 @@ public class SoldierTests : Scene
         hc.transform.position = new Vector3(-20, 1, 0);
         Host.Frame();
         Assert.Equal(-6, hc.transform.position.x);
+        PauseGame pause = Obj("pause").AddComponent<PauseGame>();
+        pause.Pau = Obj("menu");
+        pause.btn = Obj("button");
+        pause.Pause();
         Host.SetKey(KeyCode.Escape, true);
         Host.Frame();
         Assert.Equal("introGame", Host.LoadedLevel);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -396,6 +419,10 @@ public class SoldierTests : Scene
         Host.Run(1);
         Assert.Equal(3, c.transform.position.x, 1);
         c.DesRight();
+        Host.SetKey(KeyCode.F, true);
+        Host.Frame();
+        Assert.Equal("Run", State(c));
+        Host.SetKey(KeyCode.F, false);
         c.left();
         c.transform.position = new Vector3(-6, 0.5f, 0);
         Host.Run(0.5f);
@@ -436,6 +463,10 @@ public class SoldierTests : Scene
         Assert.Equal("x2", c.Mang.text);
         Host.Run(3.2f);
         Hit(c, "DanDich");
+        Hit(c, "DanDich");
+        Assert.Equal("x1", c.Mang.text);
+        c.SendMessage("HoiSinh");
+        Host.Run(5.5f);
         Hit(c, "DanDich");
         Assert.Equal("x0", c.Mang.text);
         Assert.True(c.gOver.activeSelf && !c.pnal.activeSelf);

@@ -187,6 +187,50 @@ public class WorldTests : Scene
         for (int i = 0; i < cases.Length; i++)
             Assert.Equal(cases[i][1], State(enemies[i]) ?? "");
         Assert.True(Host.Events.Count - clips >= 3);
+        int[] dead = Enumerable.Range(0, cases.Length).Where(i => cases[i][1].StartsWith("Chet")).ToArray();
+        GameObject[] touches = dead.Select(i => Body("Player", 6, i * 1.5f - 4, "Player")).ToArray();
+        Host.Run(0.6f);
+        Assert.All(dead, i => Assert.Equal(cases[i][1], State(enemies[i])));
+        foreach (GameObject t in touches) t.transform.position = new Vector3(20, 20, 0);
+        Host.Frame();
+        Assert.All(dead, i => Assert.Equal(cases[i][1], State(enemies[i])));
+    }
+
+    [Fact]
+    public void SoldiersSeenAgainKeepOneAttackLoop()
+    {
+        Sound();
+        Cam();
+        Sprite("player", -8, 0.5f).tag = "Player";
+        foreach (var (type, clip, period) in new[] { (typeof(BanPhao2), "BanPhao", 4f), (typeof(BanSungDai), "BanSungDai", 4f), (typeof(BanSungLuc), "RutSungLuc", 2.5f) })
+        {
+            MonoBehaviour e = Enemy(type, 5);
+            Host.Run(3.6f);
+            At(e.gameObject, 50);
+            At(e.gameObject, 5);
+            e.GetComponent<Animator>().Play("");
+            int plays = 0;
+            for (float t = 0; t < period + 0.3f; t += Host.FrameTime)
+            {
+                Host.Frame();
+                if (State(e) == clip) { plays++; e.GetComponent<Animator>().Play(""); }
+            }
+            Assert.Equal(1, plays);
+            Object.Destroy(e.gameObject);
+        }
+    }
+
+    [Fact]
+    public void ChayChem1FacingRightTurnsAtAWallAhead()
+    {
+        Sound();
+        Cam();
+        Sprite("player", -8, 0.5f).tag = "Player";
+        MonoBehaviour e = Enemy(typeof(ChayChem1), 0);
+        e.transform.rotation = Quaternion.Euler(0, 180, 0);
+        Ground(1.2f, 0.5f, 0.2f);
+        Host.Run(0.1f);
+        Assert.Equal(0, e.transform.eulerAngles.y);
     }
 
     [Fact]
@@ -360,11 +404,14 @@ public class WorldTests : Scene
         Sound();
         Cam();
         GameObject bike = Body("biker", 12, 0, "biker");
-        bike.AddComponent<AudioSource>();
+        bike.AddComponent<AudioSource>().enabled = false;
         bike.AddComponent<Biker>();
+        PlayerPrefs.SetInt("sound", 1);
         Host.Run(0.2f);
         Assert.Equal(12, bike.transform.position.x);
         At(bike, 8);
+        Assert.False(bike.GetComponent<AudioSource>().enabled);
+        PlayerPrefs.SetInt("sound", 0);
         Host.Run(0.2f);
         Assert.Equal(7, bike.transform.position.x, 1);
         foreach (string tag in new[] { "Dan", "Dan", "Dan43" }) Hit(bike.transform, tag);
@@ -534,6 +581,9 @@ public class WorldTests : Scene
         }
         At(player, 3, 0);
         Assert.Equal(180, g.transform.eulerAngles.y);
+        float x = g.transform.position.x;
+        Host.Run(0.2f);
+        Assert.Equal(x + 0.3f, g.transform.position.x, 2);
         ThaDu1 other = Object.Instantiate(para, new Vector3(5, 4, 0), Quaternion.identity);
         Hit(para, "Dan43");
         Assert.Equal("water", g.tag);
@@ -601,6 +651,8 @@ public class WorldTests : Scene
         Trigger("device", 10, 0, "Untagged", 10).AddComponent<CrashDevice>();
         Host.Run(0.5f);
         Assert.Equal(0, Time.timeScale);
+        Host.Run(3);
+        Assert.Contains("quit", Host.Events);
     }
 
     [Fact]
