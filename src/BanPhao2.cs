@@ -31,7 +31,7 @@ public class BanPhao2 : MonoBehaviour {
 			// face right.
 			transform.rotation = new Quaternion (0, 180f, 0, 0);
 		} else if (player.transform.position.x < transform.position.x) {
-			transform.rotation = new Quaternion (0, 0, 0, 0);
+			transform.rotation = Quaternion.identity;
 		}	
 		// dichuyen starts true, so the soldier only walks after the player has left the trigger
 		// and the one-second delay in w has passed.

@@ -29,7 +29,7 @@ public class BanSungLuc : MonoBehaviour {
 		if (player.transform.position.x > transform.position.x) {
 			transform.rotation = new Quaternion (0, 180f, 0, 0);
 		} else if (player.transform.position.x < transform.position.x) {
-			transform.rotation = new Quaternion (0, 0, 0, 0);
+			transform.rotation = Quaternion.identity;
 		}	
 		if (!dichuyen) {
 			// It only moves when more than 0.5 units from the player, so it never overlaps the

@@ -71,9 +71,8 @@ public class Biker : MonoBehaviour {
                 StartCoroutine(NhapNhay());
                 break;
         }
-        // Checked after every trigger, so any further trigger after death replays the death sound
-        // and clip.
-        if(hp <= 0)
+        // Checked after every trigger until it dies, so the death sound and clip play once.
+        if(hp <= 0 && !isDie)
         {
             if (PlayerPrefs.GetInt("sound") == 0)
             {

@@ -48,7 +48,10 @@ public class Crep : MonoBehaviour
 	}
 	void OnBecameVisible()
 	{
-		sc.PlaySoundEnemy(soundEnem.crepVisible);
+		if(PlayerPrefs.GetInt("sound")==0)
+		{
+			sc.PlaySoundEnemy(soundEnem.crepVisible);
+		}
 		del=true;
 	}
 	void ClearCrep()

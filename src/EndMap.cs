@@ -17,7 +17,7 @@ public class EndMap : MonoBehaviour {
 	void Update () {
         if(move)
         {
-            transform.Translate(transform.right * 5 * Time.deltaTime);
+            transform.Translate(Vector3.right * 5 * Time.deltaTime);
         }
 	}
 

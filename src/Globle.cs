@@ -33,7 +33,7 @@ public class Globle : MonoBehaviour
 		yield return new WaitForSeconds(0.05f);
 		GetComponent<SpriteRenderer>().color=new Color(1,1,1,1);
 		// Death is checked after the 0.05 s flash. Animation events DoneShot then remove it.
-		if(HP==0)
+		if(HP<=0)
 		{
 			GetComponent<Rigidbody2D>().velocity=Vector2.zero;
 			GetComponent<CircleCollider2D>().enabled=false;

@@ -35,7 +35,7 @@ public class NemBoom2 : MonoBehaviour {
         else
         if (player.transform.position.x < transform.position.x && !isDie)
         {
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
         }
         // Removes the soldier once the camera has moved more than 9 units past it to the right.
         if(Camera.main.transform.position.x - transform.position.x > 9)
@@ -69,8 +69,9 @@ public class NemBoom2 : MonoBehaviour {
     void OnBecameVisible()
     {
         isDie = false;
-        // Every time the soldier becomes visible another throw loop starts, so repeated visibility
-        // can run several loops at once.
+        // Every time the soldier becomes visible the throw loop starts afresh, in place of one
+        // still waiting.
+        StopCoroutine("NemBoom");
         StartCoroutine("NemBoom");
     }
     void OnBecameInvisible()

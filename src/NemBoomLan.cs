@@ -41,7 +41,7 @@ public class NemBoomLan : MonoBehaviour {
         else
         if (player.transform.position.x < transform.position.x)
         {
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
         }
     }
     void FixedUpdate()

@@ -25,8 +25,9 @@ public class TankFire : MonoBehaviour
 
 	void OnBecameVisible()
 	{
-		 // Each time it becomes visible again, another firing loop starts alongside any loop
-		 // already running.
+		 // Each time it becomes visible again, the firing loop starts afresh in place of any loop
+		 // still running.
+		 StopAllCoroutines();
 		 StartCoroutine(Firez());
 	}
 	public IEnumerator Firez()

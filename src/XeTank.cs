@@ -29,7 +29,9 @@ public class XeTank : MonoBehaviour {
     void OnBecameVisible()
     {
         // The first shot comes after 2 seconds, then one every 2.5 seconds; each time it becomes
-        // visible another repeat is added.
+        // visible the repeat and the spawn loop start afresh.
+        CancelInvoke("fire");
+        StopCoroutine("Spawn");
         InvokeRepeating("fire",2, 2.5f);
         cmr.stop = true;
         StartCoroutine("Spawn");

@@ -204,11 +204,13 @@ namespace UnityEngine
 
         /// <summary>Stops the coroutines that this behaviour started by this method name.</summary>
         public void StopCoroutine(string methodName) => Host.coroutines.RemoveAll(c => c.owner == this && c.name == methodName);
+        public void StopAllCoroutines() => Host.coroutines.RemoveAll(c => c.owner == this);
 
         /// <summary>Counts scaled time.</summary>
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Host.invokes.Add(new Host.Pending { owner = this, method = methodName, at = Host.now + time, rate = repeatRate });
+        public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(p => p.owner == this && p.method == methodName);
     }
 
     public sealed class WaitForSeconds
