@@ -276,17 +276,13 @@ public class HandleCollision : MonoBehaviour
                     Mang = 1;
                     slMang.text = "x" + Mang;
                     gOver.SetActive(false);
-                    Transform ghethome = home.transform;
                     // All four game-over buttons are moved to one point, 8 left of and 5.5 above
                     // their parent.
-                    Vector3 ghethome2 = new Vector3(home.transform.parent.position.x - 8f, home.transform.parent.position.y + 5.5f, 0);
-                    rate.transform.position = ghethome2;
-                    Vector3 g223 = rate.transform.position;
-                    replay.transform.position = g223;
-                    Vector3 ghethome3 = replay.transform.position;
-                    respawn.transform.position = ghethome3;
-                    Vector3 g2232 = respawn.transform.position;
-                    ghethome.position = g2232;
+                    Vector3 hidePos = new Vector3(home.transform.parent.position.x - 8f, home.transform.parent.position.y + 5.5f, 0);
+                    rate.transform.position = hidePos;
+                    replay.transform.position = hidePos;
+                    respawn.transform.position = hidePos;
+                    home.transform.position = hidePos;
                     // Marks the revive as used, so the next game over leaves the respawn button
                     // out.
                     PlayerPrefs.SetInt("isRespawn", 1);

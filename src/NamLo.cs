@@ -24,7 +24,7 @@ public class NamLo : MonoBehaviour
 		yield return new WaitForSeconds(Random.Range(3.0f,6f));
 		if(HP>0)
 		{
-			GameObject g=Instantiate(glo,transform.GetChild(0).position,Quaternion.identity)as GameObject;
+			Instantiate(glo,transform.GetChild(0).position,Quaternion.identity);
 			// Launches a globe every 3 to 6 s while HP stays above 0.
 			StartCoroutine(fire());
 		}

@@ -18,7 +18,7 @@ public class SpawnBomRoi : MonoBehaviour
 		{
 			// Drops the bomb 13 units ahead of this trigger at a fixed height of 6.5; the trigger
 			// destroys itself so it fires only once.
-			GameObject g=Instantiate(Bom,new Vector3(transform.position.x+13,6.5f,0),Quaternion.identity)as GameObject;
+			Instantiate(Bom,new Vector3(transform.position.x+13,6.5f,0),Quaternion.identity);
 			Destroy(gameObject);
 		}
 	}

@@ -25,31 +25,31 @@ public class SpawnEnemy : MonoBehaviour
     }
     void Spawn1()
     {
-        GameObject gk1 = Instantiate(obj1, new Vector2(6, 7), Quaternion.identity) as GameObject;
+        Instantiate(obj1, new Vector2(6, 7), Quaternion.identity);
         if(hd.Mang>0)
 		Invoke("Spawn2", 8);
     }
     void Spawn2()
     {
-        GameObject gk1 = Instantiate(obj2, new Vector2(6, 7), Quaternion.identity) as GameObject;
+        Instantiate(obj2, new Vector2(6, 7), Quaternion.identity);
 		if(hd.Mang>0)
 		Invoke("Spawn3", 8);
     }
     void Spawn3()
     {
-        GameObject gk1 = Instantiate(obj3, new Vector2(6, 7), Quaternion.identity) as GameObject;
+        Instantiate(obj3, new Vector2(6, 7), Quaternion.identity);
 		if(hd.Mang>0)
 		Invoke("Spawn4", 8);
     }
     void Spawn4()
     {
-        GameObject gk1 = Instantiate(obj4, new Vector2(6, 7), Quaternion.identity) as GameObject;
+        Instantiate(obj4, new Vector2(6, 7), Quaternion.identity);
 		if(hd.Mang>0)
 		Invoke("Bomroixuong", 8);
     }
 	void Bomroixuong()
 	{
-		GameObject bom = Instantiate (Bomroi, new Vector2(6, 7), Quaternion.identity) as GameObject;
+		Instantiate (Bomroi, new Vector2(6, 7), Quaternion.identity);
 		// After three full cycles, End runs instead of another loop.
 		count++;
 		if (count < 3 && hd.Mang > 0)
@@ -62,7 +62,7 @@ public class SpawnEnemy : MonoBehaviour
 	}
 	void spMayBay()
 	{
-		GameObject g=Instantiate(MayBay,new Vector3(0,10,-1),Quaternion.identity)as GameObject;
+		Instantiate(MayBay,new Vector3(0,10,-1),Quaternion.identity);
 	}
 	IEnumerator End()
 	{
@@ -71,7 +71,7 @@ public class SpawnEnemy : MonoBehaviour
 		// position at that moment.
 		iTween.MoveTo (CaMap, iTween.Hash ("x", CaMap.transform.position.x+20, "time", 3f, "easetype", iTween.EaseType.linear));
 		yield return new WaitForSeconds (1.2f);
-		GameObject o = Instantiate(BomOto, CaMap.transform.position, Quaternion.identity)as GameObject;
+		Instantiate(BomOto, CaMap.transform.position, Quaternion.identity);
 	}
 
 	void Update () 

@@ -20,7 +20,7 @@ public class XeTank : MonoBehaviour {
     {
         // The shell spawns to the left of the tank, so the tank is assumed to face left.
         Vector3 pos =new Vector3(transform.position.x -1.35f, transform.position.y + 0.4f, 0);
-        GameObject a = (GameObject)Instantiate(Resources.Load("DanTank"), pos, Quaternion.identity);
+        Instantiate(Resources.Load("DanTank"), pos, Quaternion.identity);
     }
     // Update is called once per frame
     void Update () {
