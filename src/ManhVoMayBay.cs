@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class ManhVoMayBay : MonoBehaviour 
 {
-	public ManhVoMayBay()
-	{
-		
-	}
 	void Start () 
 	{
 		
