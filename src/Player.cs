@@ -275,7 +275,7 @@ public class Player : MonoBehaviour
     /// <summary>
     /// Strict bounds: the ends b and c both return false.
     /// </summary>
-    bool Bettween(float a, float b, float c)
+    bool Between(float a, float b, float c)
     {
         if (a > b && a < c)
         {
